@@ -1,0 +1,8 @@
+namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesUtils
+{
+    public enum BarDirection
+    {
+        LeftToRight,
+        RightToLeft
+    }
+}

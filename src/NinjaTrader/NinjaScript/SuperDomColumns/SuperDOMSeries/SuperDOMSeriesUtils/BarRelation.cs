@@ -1,0 +1,8 @@
+namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesUtils
+{
+    public enum BarRelation
+    {
+        WidthBySide,
+        WidthByBook
+    }
+}

@@ -1,0 +1,37 @@
+namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesUtils
+{
+    public partial class FastPriceDictionary<TValue> : System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<double, TValue>> where TValue : class
+    {
+        private const int StateEmpty = 0;
+
+        private const int StateOccupied = 1;
+
+        private const int StateDeleted = 2;
+
+        private FastPriceDictionary<TValue>.PriceBucket[] _buckets;
+
+        private int _count;
+
+        private int _deletedCount;
+
+        /// <summary>
+        /// Volatile, so that enumerators on other threads see changes and can detect modification.
+        /// </summary>
+        private volatile int _version;
+
+        private System.Threading.SpinLock _spinLock;
+
+        private object _syncRoot;
+
+        private const int InitialCapacity = 100;
+
+        private class PriceBucket
+        {
+            public double Price;
+
+            public volatile TValue Value;
+
+            public volatile int State = 0;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesUtils
+{
+    public enum FilterArgsType
+    {
+        Equals,
+        DoesNotEqual,
+        LessThan,
+        LessThanOrEqual,
+        GreaterThan,
+        GreaterThanOrEqual
+    }
+}
