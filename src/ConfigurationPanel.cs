@@ -14,12 +14,4 @@ internal partial class ConfigurationPanel : System.Windows.Controls.UserControl,
 	/// Held privately so that only this panel decides when the stored action runs.
 	/// </summary>
 	private Action callback;
-	internal System.Windows.Controls.TextBox nameTextBox;
-	internal TextBox valueTextBox;
-	internal TextBox notesTextBox;
-	internal TextBlock statusText;
-	/// <summary>
-	/// Guards the XAML load so that InitializeComponent runs at most once per instance.
-	/// </summary>
-	private bool contentLoaded;
 }

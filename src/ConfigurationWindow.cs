@@ -19,15 +19,6 @@ internal partial class ConfigurationWindow : Window, IComponentConnector
   private SettingsPanel settingsPanel;
   private readonly ActivationToken token;
   private bool isPinned;
-  internal TextBlock TitleBlock;
-  internal ToggleButton PinToggle;
-  internal ToggleButton ModeToggle;
-  internal ContentControl ContentHost;
-  internal TextBlock FooterText;
-  /// <summary>
-  /// The usual IComponentConnector guard that keeps the XAML from loading twice.
-  /// </summary>
-  private bool contentLoaded;
 
   internal enum DisplayMode
   {

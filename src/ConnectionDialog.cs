@@ -17,7 +17,7 @@ internal partial class ConnectionDialog : System.Windows.Window, System.Windows.
 	/// <summary>
 	/// Nullable, so "not chosen" stays distinct from every DisplayMode value.
 	/// </summary>
-	private EA24CEBB.DisplayMode? displayMode;
+	private ConfigurationWindow.DisplayMode? displayMode;
 
 	private WorkerContext workerContext;
 
@@ -40,10 +40,4 @@ internal partial class ConnectionDialog : System.Windows.Window, System.Windows.
 
 	private ActivationToken activationToken;
 
-	internal System.Windows.Controls.TextBlock statusLabel;
-
-	/// <summary>
-	/// Guards the XAML load so that InitializeComponent runs at most once.
-	/// </summary>
-	private bool contentLoaded;
 }

@@ -170,6 +170,19 @@ internal class DomTextCell : Label, IDisposable
   private bool sizeChanged;
   private bool renderPending;
 
+  public void Dispose()
+  {
+    if (isDisposed)
+      return;
+    isDisposed = true;
+    textRun = null;
+    captionRun = null;
+    textGlyphCache = null;
+    captionGlyphCache = null;
+    glyphTypeface = null;
+    typeface = null;
+  }
+
   /// <summary>
   /// Pairs a glyph run with the brush used to paint it. The origin is private, so only this class
   /// sets it.
@@ -247,6 +260,49 @@ internal class DomTextCell : Label, IDisposable
     {
       private T[] items;
       private int count;
+
+      public T this[int index]
+      {
+        get
+        {
+          if ((uint)index >= (uint)count)
+            throw new ArgumentOutOfRangeException(nameof(index));
+          return items[index];
+        }
+        set { throw new NotSupportedException(); }
+      }
+
+      public int Count => count;
+
+      public bool IsReadOnly => true;
+
+      public int IndexOf(T item) => count == 0 ? -1 : Array.IndexOf(items, item, 0, count);
+
+      public bool Contains(T item) => IndexOf(item) >= 0;
+
+      public void CopyTo(T[] array, int arrayIndex)
+      {
+        if (count > 0)
+          Array.Copy(items, 0, array, arrayIndex, count);
+      }
+
+      public IEnumerator<T> GetEnumerator()
+      {
+        for (int i = 0; i < count; i++)
+          yield return items[i];
+      }
+
+      IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+      void ICollection<T>.Add(T item) => throw new NotSupportedException();
+
+      void ICollection<T>.Clear() => throw new NotSupportedException();
+
+      bool ICollection<T>.Remove(T item) => throw new NotSupportedException();
+
+      void IList<T>.Insert(int index, T item) => throw new NotSupportedException();
+
+      void IList<T>.RemoveAt(int index) => throw new NotSupportedException();
     }
   }
 }

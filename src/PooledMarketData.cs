@@ -15,4 +15,14 @@ internal sealed class PooledMarketData : SuperDOMSeriesUtils.IPoolable
   internal long Quantity;
   internal MarketDataType DataType;
   internal int Index;
+
+  public void Reset()
+  {
+    Price = 0.0;
+    Volume = 0L;
+    Timestamp = 0L;
+    Quantity = 0L;
+    DataType = default(MarketDataType);
+    Index = 0;
+  }
 }

@@ -22,6 +22,20 @@ internal class PriceKeyedBuckets<T> : IEnumerable<KeyValuePair<double, T>>, IEnu
   /// </summary>
   private int version;
 
+  public IEnumerator<KeyValuePair<double, T>> GetEnumerator()
+  {
+    for (int i = 0; i < count; i++)
+    {
+      if (nodes[i] != null)
+        yield return new KeyValuePair<double, T>(nodes[i].Key, nodes[i].Value);
+    }
+  }
+
+  IEnumerator IEnumerable.GetEnumerator()
+  {
+    return GetEnumerator();
+  }
+
   private class Node
   {
     public double Key;
@@ -33,6 +47,26 @@ internal class PriceKeyedBuckets<T> : IEnumerable<KeyValuePair<double, T>>, IEnu
   {
     private readonly PriceKeyedBuckets<T> owner;
 
+    public KeyEnumerable(PriceKeyedBuckets<T> owner)
+    {
+      this.owner = owner;
+    }
+
+    public KeyEnumerator GetEnumerator()
+    {
+      return owner == null ? new KeyEnumerator(null, 0) : new KeyEnumerator(owner.nodes, owner.count);
+    }
+
+    IEnumerator<double> IEnumerable<double>.GetEnumerator()
+    {
+      return GetEnumerator();
+    }
+
+    IEnumerator IEnumerable.GetEnumerator()
+    {
+      return GetEnumerator();
+    }
+
     public struct KeyEnumerator : IEnumerator<double>, IEnumerator, IDisposable
     {
       /// <summary>
@@ -43,6 +77,42 @@ internal class PriceKeyedBuckets<T> : IEnumerable<KeyValuePair<double, T>>, IEnu
       private readonly int count;
       private int index;
       private double current;
+
+      public KeyEnumerator(PriceKeyedBuckets<T>.Node[] nodes, int count)
+      {
+        this.nodes = nodes;
+        this.count = count;
+        index = 0;
+        current = 0.0;
+      }
+
+      public double Current => current;
+
+      object IEnumerator.Current => current;
+
+      public bool MoveNext()
+      {
+        while (index < count)
+        {
+          PriceKeyedBuckets<T>.Node node = nodes[index++];
+          if (node != null)
+          {
+            current = node.Key;
+            return true;
+          }
+        }
+        return false;
+      }
+
+      public void Reset()
+      {
+        index = 0;
+        current = 0.0;
+      }
+
+      public void Dispose()
+      {
+      }
     }
   }
 }

@@ -361,6 +361,49 @@ internal sealed partial class PriceLabelRenderer : System.Windows.Controls.Label
 			/// Only the first count slots of items are in use; slots past it may hold stale values.
 			/// </summary>
 			private int count;
+
+			public T this[int index]
+			{
+				get
+				{
+					if ((uint)index >= (uint)count)
+						throw new ArgumentOutOfRangeException(nameof(index));
+					return items[index];
+				}
+				set { throw new NotSupportedException(); }
+			}
+
+			public int Count => count;
+
+			public bool IsReadOnly => true;
+
+			public int IndexOf(T item) => count == 0 ? -1 : Array.IndexOf(items, item, 0, count);
+
+			public bool Contains(T item) => IndexOf(item) >= 0;
+
+			public void CopyTo(T[] array, int arrayIndex)
+			{
+				if (count > 0)
+					Array.Copy(items, 0, array, arrayIndex, count);
+			}
+
+			public IEnumerator<T> GetEnumerator()
+			{
+				for (int i = 0; i < count; i++)
+					yield return items[i];
+			}
+
+			System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+
+			void ICollection<T>.Add(T item) => throw new NotSupportedException();
+
+			void ICollection<T>.Clear() => throw new NotSupportedException();
+
+			bool ICollection<T>.Remove(T item) => throw new NotSupportedException();
+
+			void IList<T>.Insert(int index, T item) => throw new NotSupportedException();
+
+			void IList<T>.RemoveAt(int index) => throw new NotSupportedException();
 		}
 
 		internal readonly partial struct GlyphKey : System.IEquatable<PriceLabelRenderer.GlyphRunCache.GlyphKey>
@@ -371,6 +414,11 @@ internal sealed partial class PriceLabelRenderer : System.Windows.Controls.Label
 			/// A double in the key compares exactly, so 1.5 and 1.5000001 are separate entries.
 			/// </summary>
 			public readonly double Scale;
+
+			public bool Equals(PriceLabelRenderer.GlyphRunCache.GlyphKey other)
+			{
+				return Index == other.Index && Scale.Equals(other.Scale);
+			}
 		}
 
 		internal class TimedEntry<T>

@@ -6,10 +6,4 @@ internal partial class SettingsPanel : UserControl, IComponentConnector
 {
   private string currentValue;
   private Action onApply;
-  internal TextBox InputBox;
-  internal TextBlock StatusText;
-  /// <summary>
-  /// Stops InitializeComponent from loading the XAML a second time.
-  /// </summary>
-  private bool contentLoaded;
 }

@@ -79,6 +79,12 @@ internal partial class NotifyingModel : System.ComponentModel.INotifyPropertyCha
     /// This is the backing delegate for PropertyChanged. It is null while no handler is attached.
     /// </summary>
     private System.ComponentModel.PropertyChangedEventHandler propertyChanged;
+
+    public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged
+    {
+        add { propertyChanged += value; }
+        remove { propertyChanged -= value; }
+    }
 }
 #endregion NotifyingModel
 
@@ -120,6 +126,18 @@ public class ServiceHost
     public static readonly ServiceHost Empty;
 }
 #endregion ServiceHost
+
+#region ConfigManager
+public class ConfigManager
+{
+}
+#endregion ConfigManager
+
+#region RuntimeFunctionHandler
+public class RuntimeFunctionHandler
+{
+}
+#endregion RuntimeFunctionHandler
 
 #region SuperDomRowView
 internal sealed class SuperDomRowView : System.Windows.Controls.UserControl
@@ -222,11 +240,11 @@ internal class OrderTracker
 }
 #endregion OrderTracker
 
-#region DisplayStage
-internal enum DisplayStage
+#region ColumnDisplayState
+internal enum ColumnDisplayState
 {
     /// <summary>
-    /// Zero is the default, so an unset DisplayStage reads as Hidden.
+    /// Zero is the default, so an unset ColumnDisplayState reads as Hidden.
     /// </summary>
     Hidden = 0,
     Loading = 1,
@@ -234,7 +252,7 @@ internal enum DisplayStage
     Refreshing = 3,
     Closed = 4
 }
-#endregion DisplayStage
+#endregion ColumnDisplayState
 
 #region LicenseInfo2
 internal class LicenseInfo2
@@ -260,8 +278,6 @@ internal partial class StoreLinkWindow : System.Windows.Window, System.Windows.M
     private const string CertUrlOrderWindow = "https://store.example/my-account/orders/";
     public static System.Windows.DependencyProperty ProductProperty;
     private string launchUrl;
-    internal StoreLinkWindow owner;
-    internal System.Windows.Controls.TextBlock messageText;
     private bool certFileIsAlright;
 }
 #endregion StoreLinkWindow
@@ -306,7 +322,6 @@ internal partial class ActivationWindow : System.Windows.Window, System.Windows.
     private bool isInit;
     private string tSub;
     private readonly ActivationToken initialLicensingInfo;
-    internal System.Windows.Controls.TextBlock statusText;
     private bool LFSinChina;
 }
 #endregion ActivationWindow
@@ -511,7 +526,7 @@ internal static class TimeUtils
         /// <summary>
         /// Nullable, so "no stage" is kept apart from Hidden, which is zero.
         /// </summary>
-        public System.Nullable<DisplayStage> side;
+        public System.Nullable<ColumnDisplayState> side;
         public long tickValue;
     }
 }
@@ -580,7 +595,6 @@ internal class HashBuffers
 #region MessageWindow
 internal partial class MessageWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
 {
-    internal System.Windows.Controls.TextBlock messageText;
     private bool mouseUpSkip;
 }
 #endregion MessageWindow

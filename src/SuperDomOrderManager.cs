@@ -255,6 +255,17 @@ internal partial class SuperDomOrderManager
 		/// Public, so a caller can read it to see whether the queue has changed.
 		/// </summary>
 		public int Version;
+
+		public IEnumerator<T> GetEnumerator()
+		{
+			for (int i = 0; i < count; i++)
+				yield return items[(head + i) % capacity];
+		}
+
+		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
 	}
 
 	public enum ExitMode

@@ -27,4 +27,9 @@ public partial class SystemInfo
         _systemMemoryMB = systemMemoryMB;
         _macAddress = macAddress;
     }
+
+    private static string GetMachineName()
+    {
+        return System.Environment.MachineName;
+    }
 }

@@ -681,6 +681,15 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries
             /// before reuse.
             /// </summary>
             internal long Timestamp;
+
+            public void Reset()
+            {
+                Price = 0.0;
+                Quantity = 0L;
+                BidQuantity = 0L;
+                AskQuantity = 0L;
+                Timestamp = 0L;
+            }
         }
     }
 }

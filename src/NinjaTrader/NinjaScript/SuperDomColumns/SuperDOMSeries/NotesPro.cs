@@ -154,7 +154,7 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries
 		/// One static readonly instance is shared by all columns. Only the reference is fixed; its
 		/// contents can still change.
 		/// </summary>
-		private static readonly ColumnCache columnCache;
+		private static readonly ColumnRegistry columnCache;
 		private NinjaTrader.Gui.Tools.ConfirmOrderPlacement confirmOrderPlacement;
 		private Cursor previousCursor;
 		private System.Windows.Controls.Button settingsButton;

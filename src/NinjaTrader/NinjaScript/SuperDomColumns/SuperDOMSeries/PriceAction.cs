@@ -450,6 +450,21 @@ public partial class PriceAction: NinjaTrader.Gui.SuperDom.SuperDomColumn, Syste
     }
     #endregion
 
+    #region ICustomTypeDescriptor
+    public AttributeCollection GetAttributes() { return TypeDescriptor.GetAttributes(this, true); }
+    public string GetClassName() { return TypeDescriptor.GetClassName(this, true); }
+    public string GetComponentName() { return TypeDescriptor.GetComponentName(this, true); }
+    public TypeConverter GetConverter() { return TypeDescriptor.GetConverter(this, true); }
+    public EventDescriptor GetDefaultEvent() { return TypeDescriptor.GetDefaultEvent(this, true); }
+    public PropertyDescriptor GetDefaultProperty() { return TypeDescriptor.GetDefaultProperty(this, true); }
+    public object GetEditor(Type editorBaseType) { return TypeDescriptor.GetEditor(this, editorBaseType, true); }
+    public EventDescriptorCollection GetEvents() { return TypeDescriptor.GetEvents(this, true); }
+    public EventDescriptorCollection GetEvents(Attribute[] attributes) { return TypeDescriptor.GetEvents(this, attributes, true); }
+    public PropertyDescriptorCollection GetProperties() { return TypeDescriptor.GetProperties(this, true); }
+    public PropertyDescriptorCollection GetProperties(Attribute[] attributes) { return TypeDescriptor.GetProperties(this, attributes, true); }
+    public object GetPropertyOwner(PropertyDescriptor pd) { return this; }
+    #endregion
+
     #region Delegates
     /// <summary>
     /// Matches a method that takes one message string, so a logging call can be passed around or

@@ -13,7 +13,7 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries
 {
     #region SuperDOMSeriesUtils
 
-    namespace SuperDOMSeriesUtils
+    public static partial class SuperDOMSeriesUtils
     {
         public sealed partial class HighPerformanceMarketEventsHandler : IMarketEventHandler, IDisposable
         {
@@ -125,6 +125,135 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries
 
             #endregion
 
+            #region Methods
+
+            public HighPerformanceMarketEventsHandler(string instrumentKey, OnMarketDataPacketedDelegate onMarketData,
+                OnMarketDepthUpdatePacketedDelegate onMarketDepth, OnBarsUpdatePacketedDelegate onBarsUpdate)
+            {
+                _instrumentKey = instrumentKey;
+                _onMarketDataPacketed = onMarketData;
+                _onMarketDepthPacketed = onMarketDepth;
+                _onBarsUpdatePacketed = onBarsUpdate;
+                _marketDataBuffer = new MarketDataEventArgs[MarketDataBufferSize];
+                _depthBuffer = new MarketDepthEventArgs[DepthBufferSize];
+                _barsBuffer = new BarsUpdateEventArgs[BarsBufferSize];
+            }
+
+            public bool EnableL1toL2Conversion { get; set; }
+
+            public void Start()
+            {
+                _isRunning = true;
+            }
+
+            public void Stop()
+            {
+                _isRunning = false;
+            }
+
+            public void EnqueueOnMarketData(MarketDataEventArgs e)
+            {
+                Write(_marketDataBuffer, MarketDataBufferMask, ref _marketDataHead, ref _marketDataTail, e);
+            }
+
+            public void EnqueueOnMarketDepth(MarketDepthEventArgs e)
+            {
+                Write(_depthBuffer, DepthBufferMask, ref _depthHead, ref _depthTail, e);
+            }
+
+            public void EnqueueOnBarsUpdate(BarsUpdateEventArgs e)
+            {
+                Write(_barsBuffer, BarsBufferMask, ref _barsHead, ref _barsTail, e);
+            }
+
+            public bool HasNewData()
+            {
+                return _marketDataHead != _marketDataTail || _depthHead != _depthTail || _barsHead != _barsTail;
+            }
+
+            /// <summary>
+            /// Queues the action on this instrument's continuation queue. The first continuation
+            /// queued while none is pending starts a pool work item, which runs them in order, off
+            /// the caller's thread, until the instrument's pending counter is back at zero.
+            /// </summary>
+            public void EnqueueProcessing(Action<bool> action)
+            {
+                if (_isDisposed)
+                    return;
+                _instrumentQueues.GetOrAdd(_instrumentKey, key => new ConcurrentQueue<QueuedContinuation>()).Enqueue(new QueuedContinuation(this, action));
+                PendingCounter counter = _threadStates.GetOrAdd(_instrumentKey, key => new PendingCounter());
+                if (Interlocked.Increment(ref counter.Count) == 1)
+                    ThreadPool.QueueUserWorkItem(RunContinuations, _instrumentKey);
+            }
+
+            public void Dispose()
+            {
+                _isDisposed = true;
+                _isRunning = false;
+            }
+
+            private static void RunContinuations(object instrumentKey)
+            {
+                ConcurrentQueue<QueuedContinuation> queue = _instrumentQueues[(string)instrumentKey];
+                PendingCounter counter = _threadStates[(string)instrumentKey];
+                do
+                {
+                    QueuedContinuation continuation;
+                    queue.TryDequeue(out continuation);
+                    continuation.Run();
+                }
+                while (Interlocked.Decrement(ref counter.Count) > 0);
+            }
+
+            /// <summary>
+            /// A full buffer wraps over its oldest event, so it keeps the newest ones.
+            /// </summary>
+            private static void Write<T>(T[] buffer, int mask, ref int head, ref int tail, T item)
+            {
+                lock (buffer)
+                {
+                    if (tail - head == buffer.Length)
+                        head++;
+                    buffer[tail & mask] = item;
+                    tail++;
+                }
+            }
+
+            private static List<T> Drain<T>(T[] buffer, int mask, ref int head, ref int tail) where T : class
+            {
+                lock (buffer)
+                {
+                    if (head == tail)
+                        return null;
+                    List<T> packet = new List<T>(tail - head);
+                    for (; head != tail; head++)
+                    {
+                        packet.Add(buffer[head & mask]);
+                        buffer[head & mask] = null;
+                    }
+                    return packet;
+                }
+            }
+
+            /// <summary>
+            /// Hands each buffer on as one packet and tells whether there was anything to hand on.
+            /// </summary>
+            private bool HandOnPackets()
+            {
+                List<MarketDataEventArgs> marketData = Drain(_marketDataBuffer, MarketDataBufferMask, ref _marketDataHead, ref _marketDataTail);
+                List<MarketDepthEventArgs> marketDepth = Drain(_depthBuffer, DepthBufferMask, ref _depthHead, ref _depthTail);
+                List<BarsUpdateEventArgs> barsUpdates = Drain(_barsBuffer, BarsBufferMask, ref _barsHead, ref _barsTail);
+                if (marketData != null)
+                    _onMarketDataPacketed?.Invoke(marketData);
+                if (marketDepth != null)
+                    _onMarketDepthPacketed?.Invoke(this, marketDepth);
+                if (barsUpdates != null)
+                    _onBarsUpdatePacketed?.Invoke(this, barsUpdates);
+                return marketData != null || marketDepth != null || barsUpdates != null;
+            }
+
+            #endregion
+
             #region Inner Classes & Structs
 
             private class PriceLevelEntry
@@ -148,6 +277,23 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries
             {
                 private readonly HighPerformanceMarketEventsHandler _processor;
                 private readonly Action<bool> _action;
+
+                public QueuedContinuation(HighPerformanceMarketEventsHandler processor, Action<bool> action)
+                {
+                    _processor = processor;
+                    _action = action;
+                }
+
+                /// <summary>
+                /// A stopped handler hands nothing on, and its action is told false; a disposed
+                /// one does neither.
+                /// </summary>
+                public void Run()
+                {
+                    if (_processor._isDisposed)
+                        return;
+                    _action(_processor._isRunning && _processor.HandOnPackets());
+                }
             }
 
             #endregion
@@ -190,8 +336,15 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries
 
     }
 }
-namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesUtils
+namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries
 {
+public static partial class SuperDOMSeriesUtils
+{
+	/// <summary>
+	/// The length of DepthPro's thread-local scratch arrays, so no column may show more levels.
+	/// </summary>
+	public const int MAX_DEPTH_LEVELS = 1024;
+
 	public interface IMarketEventVersionSource
 	{
 		long ProcessedVersion { get; }
@@ -261,6 +414,123 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesU
 		private long _totalProcessingTicks;
 		private readonly Stopwatch _uptime;
 		private readonly object _metricsLock;
+
+		public InstrumentThread(string instrumentKey, InstrumentThreadManager.MarketDataProcessedDelegate onMarketDataProcessed,
+			InstrumentThreadManager.MarketDepthProcessedDelegate onMarketDepthProcessed, InstrumentThreadManager.BarsUpdateProcessedDelegate onBarsUpdateProcessed)
+		{
+			_instrumentKey = instrumentKey;
+			_onMarketDataProcessed = onMarketDataProcessed;
+			_onMarketDepthProcessed = onMarketDepthProcessed;
+			_onBarsUpdateProcessed = onBarsUpdateProcessed;
+			_signal = new AutoResetEvent(false);
+			_actionQueue = new ConcurrentQueue<Action<bool>>();
+			_marketDataBuffer = new RingBuffer<MarketDataEventArgs>(MarketDataCapacity);
+			_marketDepthBuffer = new RingBuffer<MarketDepthEventArgs>(MarketDepthCapacity);
+			_barsUpdateBuffer = new RingBuffer<BarsUpdateEventArgs>(BarsUpdateCapacity);
+			_thread = new Thread(Run) { IsBackground = true, Name = instrumentKey };
+		}
+
+		/// <summary>
+		/// True while events wait in the buffers to be handed on.
+		/// </summary>
+		public bool HasPendingData => _pendingMarketData + _pendingMarketDepth + _pendingBarsUpdates > 0;
+
+		/// <summary>
+		/// How many events this thread has handed on so far.
+		/// </summary>
+		public long ProcessedCount => Interlocked.Read(ref _processedMarketData) + Interlocked.Read(ref _processedMarketDepth) + Interlocked.Read(ref _processedBarsUpdates);
+
+		public void Start()
+		{
+			_stopRequested = false;
+			if (Interlocked.CompareExchange(ref _startedFlag, 1, 0) == 0)
+				_thread.Start();
+			_signal.Set();
+		}
+
+		public void Stop()
+		{
+			_stopRequested = true;
+		}
+
+		public void EnqueueMarketData(MarketDataEventArgs e)
+		{
+			_marketDataBuffer.Write(e);
+			Interlocked.Increment(ref _pendingMarketData);
+			_signal.Set();
+		}
+
+		public void EnqueueMarketDepth(MarketDepthEventArgs e)
+		{
+			_marketDepthBuffer.Write(e);
+			Interlocked.Increment(ref _pendingMarketDepth);
+			_signal.Set();
+		}
+
+		public void EnqueueBarsUpdate(BarsUpdateEventArgs e)
+		{
+			_barsUpdateBuffer.Write(e);
+			Interlocked.Increment(ref _pendingBarsUpdates);
+			_signal.Set();
+		}
+
+		public void EnqueueAction(Action<bool> action)
+		{
+			_actionQueue.Enqueue(action);
+			_signal.Set();
+		}
+
+		public void Dispose()
+		{
+			if (Interlocked.CompareExchange(ref _disposedFlag, 1, 0) != 0)
+				return;
+			_signal.Set();
+			if (_startedFlag == 1 && Thread.CurrentThread != _thread)
+				_thread.Join();
+		}
+
+		/// <summary>
+		/// Each pass drains every buffer into one packet and hands it on, then runs the queued
+		/// actions; an action is told whether new data was handed on since the action before it.
+		/// While stopped, events stay in the buffers and actions are told false.
+		/// </summary>
+		private void Run()
+		{
+			bool handedOn = false;
+			while (_signal.WaitOne() && _disposedFlag == 0)
+			{
+				if (!_stopRequested)
+				{
+					Interlocked.Exchange(ref _pendingMarketData, 0);
+					List<MarketDataEventArgs> marketData = Take(_marketDataBuffer, ref _processedMarketData);
+					Interlocked.Exchange(ref _pendingMarketDepth, 0);
+					List<MarketDepthEventArgs> marketDepth = Take(_marketDepthBuffer, ref _processedMarketDepth);
+					Interlocked.Exchange(ref _pendingBarsUpdates, 0);
+					List<BarsUpdateEventArgs> barsUpdates = Take(_barsUpdateBuffer, ref _processedBarsUpdates);
+					if (marketData != null)
+						_onMarketDataProcessed?.Invoke(marketData);
+					if (marketDepth != null)
+						_onMarketDepthProcessed?.Invoke(marketDepth);
+					if (barsUpdates != null)
+						_onBarsUpdateProcessed?.Invoke(barsUpdates);
+					handedOn |= marketData != null || marketDepth != null || barsUpdates != null;
+				}
+				Action<bool> action;
+				while (_actionQueue.TryDequeue(out action))
+				{
+					action(handedOn);
+					handedOn = false;
+				}
+			}
+		}
+
+		private static List<T> Take<T>(RingBuffer<T> buffer, ref long processed) where T : class
+		{
+			List<T> packet = buffer.Drain();
+			if (packet != null)
+				Interlocked.Add(ref processed, packet.Count);
+			return packet;
+		}
 
 		public struct PerformanceMetrics
 		{
@@ -343,6 +613,10 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesU
 		Divide = 50,
 		Multiply = 51,
 		None = 52,
+		Up = 53,
+		Down = 54,
+		A23 = 55,
+		A38 = 56,
 	}
 
 	public enum KeyboardModifierKeys
@@ -484,6 +758,20 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesU
 		/// </summary>
 		private int _mask;
 
+		public IEnumerator<KeyValuePair<double, double>> GetEnumerator()
+		{
+			foreach (DoubleEntry entry in _entries ?? Array.Empty<DoubleEntry>())
+			{
+				if (entry.State == OccupiedSlot)
+					yield return new KeyValuePair<double, double>(entry.Key, entry.Value);
+			}
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
+
 		private struct DoubleEntry
 		{
 			public double Key;
@@ -504,6 +792,20 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesU
 		private int _count;
 		private int _deletedCount;
 		private int _mask;
+
+		public IEnumerator<KeyValuePair<double, (double, double)>> GetEnumerator()
+		{
+			foreach (DoubleDoubleEntry entry in _entries ?? Array.Empty<DoubleDoubleEntry>())
+			{
+				if (entry.State == OccupiedSlot)
+					yield return new KeyValuePair<double, (double, double)>(entry.Key, (entry.Value1, entry.Value2));
+			}
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
 
 		private struct DoubleDoubleEntry
 		{
@@ -526,6 +828,20 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesU
 		private int _count;
 		private int _deletedCount;
 		private int _mask;
+
+		public IEnumerator<KeyValuePair<double, long>> GetEnumerator()
+		{
+			foreach (LongEntry entry in _entries ?? Array.Empty<LongEntry>())
+			{
+				if (entry.State == OccupiedSlot)
+					yield return new KeyValuePair<double, long>(entry.Key, entry.Value);
+			}
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
 
 		private struct LongEntry
 		{
@@ -707,4 +1023,5 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesU
 		/// </summary>
 		private static int[] _pixelBuffer;
 	}
+}
 }

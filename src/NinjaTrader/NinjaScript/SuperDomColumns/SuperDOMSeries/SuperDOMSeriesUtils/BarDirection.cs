@@ -1,8 +1,11 @@
-namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesUtils
+namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries
+{
+public static partial class SuperDOMSeriesUtils
 {
     public enum BarDirection
     {
         LeftToRight,
         RightToLeft
     }
+}
 }

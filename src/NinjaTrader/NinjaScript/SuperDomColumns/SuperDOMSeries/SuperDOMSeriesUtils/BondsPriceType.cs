@@ -1,10 +1,14 @@
-namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesUtils
+namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries
+{
+public static partial class SuperDOMSeriesUtils
 {
     public enum BondsPriceType
     {
         ThirtyTwos,
         SixtyFours,
         OneHundredTwentyEights,
-        TwoHundredsFiftySixths
+        TwoHundredsFiftySixths,
+        Daily30DayYieldReg
     }
+}
 }

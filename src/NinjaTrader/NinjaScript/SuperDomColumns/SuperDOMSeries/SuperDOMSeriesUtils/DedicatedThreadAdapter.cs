@@ -1,5 +1,7 @@
 using NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries;
-namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesUtils
+namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries
+{
+public static partial class SuperDOMSeriesUtils
 {
     public partial class DedicatedThreadAdapter : IMarketEventVersionSource, IMarketEventHandler, System.IDisposable
     {
@@ -31,5 +33,65 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesU
         private long _scheduledVersion = 0L;
 
         private bool _isWriterScheduled;
+
+        public DedicatedThreadAdapter(string name, System.Action<string> log, OnMarketDataPacketedDelegate onMarketData,
+            OnMarketDepthUpdatePacketedDelegate onMarketDepthUpdate, OnBarsUpdatePacketedDelegate onBarsUpdate)
+        {
+            _name = name;
+            _log = log;
+            _onMarketData = onMarketData;
+            _onMarketDepthUpdate = onMarketDepthUpdate;
+            _onBarsUpdate = onBarsUpdate;
+            _instrumentThread = new InstrumentThread(name,
+                packet => _onMarketData?.Invoke(packet),
+                packet => _onMarketDepthUpdate?.Invoke(this, packet),
+                packet => _onBarsUpdate?.Invoke(this, packet));
+        }
+
+        public long ProcessedVersion => _instrumentThread.ProcessedCount;
+
+        public bool EnableL1toL2Conversion { get; set; }
+
+        public void Start()
+        {
+            _instrumentThread.Start();
+        }
+
+        public void Stop()
+        {
+            _instrumentThread.Stop();
+        }
+
+        public void EnqueueOnMarketData(NinjaTrader.Data.MarketDataEventArgs e)
+        {
+            _instrumentThread.EnqueueMarketData(e);
+        }
+
+        public void EnqueueOnMarketDepth(NinjaTrader.Data.MarketDepthEventArgs e)
+        {
+            _instrumentThread.EnqueueMarketDepth(e);
+        }
+
+        public void EnqueueOnBarsUpdate(NinjaTrader.Data.BarsUpdateEventArgs e)
+        {
+            _instrumentThread.EnqueueBarsUpdate(e);
+        }
+
+        public bool HasNewData()
+        {
+            return _instrumentThread.HasPendingData;
+        }
+
+        public void EnqueueProcessing(System.Action<bool> action)
+        {
+            _instrumentThread.EnqueueAction(action);
+        }
+
+        public void Dispose()
+        {
+            _isDisposed = true;
+            _instrumentThread.Dispose();
+        }
     }
+}
 }

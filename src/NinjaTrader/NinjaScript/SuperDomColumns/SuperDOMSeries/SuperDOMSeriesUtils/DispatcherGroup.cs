@@ -2,7 +2,9 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Windows.Threading;
 
-namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesUtils
+namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries
+{
+public static partial class SuperDOMSeriesUtils
 {
     public class DispatcherGroup
     {
@@ -131,4 +133,5 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesU
             private System.DateTime _createdTime;
         }
     }
+}
 }

@@ -1,4 +1,6 @@
-namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesUtils
+namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries
+{
+public static partial class SuperDOMSeriesUtils
 {
     public partial class FastPriceDictionary<TValue> : System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<double, TValue>> where TValue : class
     {
@@ -25,6 +27,20 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesU
 
         private const int InitialCapacity = 100;
 
+        public System.Collections.Generic.IEnumerator<System.Collections.Generic.KeyValuePair<double, TValue>> GetEnumerator()
+        {
+            foreach (FastPriceDictionary<TValue>.PriceBucket bucket in _buckets ?? System.Array.Empty<FastPriceDictionary<TValue>.PriceBucket>())
+            {
+                if (bucket != null && bucket.State == StateOccupied)
+                    yield return new System.Collections.Generic.KeyValuePair<double, TValue>(bucket.Price, bucket.Value);
+            }
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+
         private class PriceBucket
         {
             public double Price;
@@ -34,4 +50,5 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesU
             public volatile int State = 0;
         }
     }
+}
 }

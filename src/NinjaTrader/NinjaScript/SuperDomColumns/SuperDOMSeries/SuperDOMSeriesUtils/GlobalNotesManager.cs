@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using NinjaTrader.Gui.Tools;
 
-namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesUtils
+namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries
+{
+public static partial class SuperDOMSeriesUtils
 {
     public sealed class GlobalNotesManager
     {
@@ -72,4 +74,5 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries.SuperDOMSeriesU
             public object Value;
         }
     }
+}
 }
