@@ -24,7 +24,11 @@ namespace NinjaTrader.Cbi
 
 namespace NinjaTrader.Data
 {
-	public class MarketDataEventArgs : System.EventArgs { }
+	public class MarketDataEventArgs : System.EventArgs
+	{
+		public double Price { get; set; }
+		public long Volume { get; set; }
+	}
 	public class MarketDepthEventArgs : System.EventArgs { }
 	public class BarsUpdateEventArgs : System.EventArgs { }
 	public enum MarketDataType { }

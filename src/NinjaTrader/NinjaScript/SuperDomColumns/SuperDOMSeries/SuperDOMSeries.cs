@@ -490,15 +490,17 @@ public static partial class SuperDOMSeriesUtils
 		}
 
 		/// <summary>
-		/// Each pass drains every buffer into one packet and hands it on, then runs the queued
-		/// actions; an action is told whether new data was handed on since the action before it.
-		/// While stopped, events stay in the buffers and actions are told false.
+		/// Each pass drains every buffer into one packet and hands it on, then runs the actions
+		/// queued before the drain, so an action always comes after the events given before it. An
+		/// action is told whether new data was handed on since the action before it. While stopped,
+		/// events stay in the buffers.
 		/// </summary>
 		private void Run()
 		{
 			bool handedOn = false;
 			while (_signal.WaitOne() && _disposedFlag == 0)
 			{
+				int actionCount = _actionQueue.Count;
 				if (!_stopRequested)
 				{
 					Interlocked.Exchange(ref _pendingMarketData, 0);
@@ -516,7 +518,7 @@ public static partial class SuperDOMSeriesUtils
 					handedOn |= marketData != null || marketDepth != null || barsUpdates != null;
 				}
 				Action<bool> action;
-				while (_actionQueue.TryDequeue(out action))
+				for (; actionCount > 0 && _actionQueue.TryDequeue(out action); actionCount--)
 				{
 					action(handedOn);
 					handedOn = false;
