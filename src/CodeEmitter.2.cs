@@ -102,7 +102,7 @@ public partial class CodeEmitter
 		Operand2 value = this.channel.Pop();
 		this.channel.SetItem(index, value);
 		int immediate = this.source.ReadUInt32Offset();
-		new IntValue(immediate);
+		this.channel.Add(new IntValue(immediate));
 	}
 
 	private void ProcessSource()

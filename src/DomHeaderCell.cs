@@ -130,53 +130,14 @@ internal sealed class DomHeaderCell : Label
     /// <summary>
     /// A read-only list view over an array, with only the first count items valid.
     /// </summary>
-    internal sealed class ReadOnlyBuffer<T> : IList<T>, ICollection<T>, IEnumerable<T>, IEnumerable
+    internal sealed class ReadOnlyBuffer<T> : ReadOnlyArrayList<T>, IList<T>, ICollection<T>, IEnumerable<T>, IEnumerable
     {
       private T[] items;
       private int count;
 
-      public T this[int index]
-      {
-        get
-        {
-          if ((uint)index >= (uint)count)
-            throw new ArgumentOutOfRangeException(nameof(index));
-          return items[index];
-        }
-        set { throw new NotSupportedException(); }
-      }
+      protected override T[] Items => items;
 
-      public int Count => count;
-
-      public bool IsReadOnly => true;
-
-      public int IndexOf(T item) => count == 0 ? -1 : Array.IndexOf(items, item, 0, count);
-
-      public bool Contains(T item) => IndexOf(item) >= 0;
-
-      public void CopyTo(T[] array, int arrayIndex)
-      {
-        if (count > 0)
-          Array.Copy(items, 0, array, arrayIndex, count);
-      }
-
-      public IEnumerator<T> GetEnumerator()
-      {
-        for (int i = 0; i < count; i++)
-          yield return items[i];
-      }
-
-      IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-
-      void ICollection<T>.Add(T item) => throw new NotSupportedException();
-
-      void ICollection<T>.Clear() => throw new NotSupportedException();
-
-      bool ICollection<T>.Remove(T item) => throw new NotSupportedException();
-
-      void IList<T>.Insert(int index, T item) => throw new NotSupportedException();
-
-      void IList<T>.RemoveAt(int index) => throw new NotSupportedException();
+      public override int Count => count;
     }
 
     private struct GlyphEntry
@@ -230,53 +191,14 @@ internal sealed class DomHeaderCell : Label
     private static Dictionary<int, DomHeaderCell.GlyphLayoutCache.GlyphCell[]> glyphTables;
     private static object glyphTablesLock;
 
-    internal sealed class ReadOnlyArray<T> : IList<T>, ICollection<T>, IEnumerable<T>, IEnumerable
+    internal sealed class ReadOnlyArray<T> : ReadOnlyArrayList<T>, IList<T>, ICollection<T>, IEnumerable<T>, IEnumerable
     {
       private T[] items;
       private int count;
 
-      public T this[int index]
-      {
-        get
-        {
-          if ((uint)index >= (uint)count)
-            throw new ArgumentOutOfRangeException(nameof(index));
-          return items[index];
-        }
-        set { throw new NotSupportedException(); }
-      }
+      protected override T[] Items => items;
 
-      public int Count => count;
-
-      public bool IsReadOnly => true;
-
-      public int IndexOf(T item) => count == 0 ? -1 : Array.IndexOf(items, item, 0, count);
-
-      public bool Contains(T item) => IndexOf(item) >= 0;
-
-      public void CopyTo(T[] array, int arrayIndex)
-      {
-        if (count > 0)
-          Array.Copy(items, 0, array, arrayIndex, count);
-      }
-
-      public IEnumerator<T> GetEnumerator()
-      {
-        for (int i = 0; i < count; i++)
-          yield return items[i];
-      }
-
-      IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-
-      void ICollection<T>.Add(T item) => throw new NotSupportedException();
-
-      void ICollection<T>.Clear() => throw new NotSupportedException();
-
-      bool ICollection<T>.Remove(T item) => throw new NotSupportedException();
-
-      void IList<T>.Insert(int index, T item) => throw new NotSupportedException();
-
-      void IList<T>.RemoveAt(int index) => throw new NotSupportedException();
+      public override int Count => count;
     }
 
     private struct GlyphCell

@@ -256,53 +256,14 @@ internal class DomTextCell : Label, IDisposable
     /// Wraps an array with its own count, so only the first count items are valid and the array may
     /// be longer.
     /// </summary>
-    private sealed class ReadOnlyList<T> : IList<T>, ICollection<T>, IEnumerable<T>, IEnumerable
+    private sealed class ReadOnlyList<T> : ReadOnlyArrayList<T>, IList<T>, ICollection<T>, IEnumerable<T>, IEnumerable
     {
       private T[] items;
       private int count;
 
-      public T this[int index]
-      {
-        get
-        {
-          if ((uint)index >= (uint)count)
-            throw new ArgumentOutOfRangeException(nameof(index));
-          return items[index];
-        }
-        set { throw new NotSupportedException(); }
-      }
+      protected override T[] Items => items;
 
-      public int Count => count;
-
-      public bool IsReadOnly => true;
-
-      public int IndexOf(T item) => count == 0 ? -1 : Array.IndexOf(items, item, 0, count);
-
-      public bool Contains(T item) => IndexOf(item) >= 0;
-
-      public void CopyTo(T[] array, int arrayIndex)
-      {
-        if (count > 0)
-          Array.Copy(items, 0, array, arrayIndex, count);
-      }
-
-      public IEnumerator<T> GetEnumerator()
-      {
-        for (int i = 0; i < count; i++)
-          yield return items[i];
-      }
-
-      IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-
-      void ICollection<T>.Add(T item) => throw new NotSupportedException();
-
-      void ICollection<T>.Clear() => throw new NotSupportedException();
-
-      bool ICollection<T>.Remove(T item) => throw new NotSupportedException();
-
-      void IList<T>.Insert(int index, T item) => throw new NotSupportedException();
-
-      void IList<T>.RemoveAt(int index) => throw new NotSupportedException();
+      public override int Count => count;
     }
   }
 }

@@ -353,7 +353,7 @@ internal sealed partial class PriceLabelRenderer : System.Windows.Controls.Label
 		/// </summary>
 		private static readonly ConcurrentDictionary<GlyphKey, TimedEntry<GlyphOffset[]>> offsetCache;
 
-		internal sealed partial class ItemBuffer<T> : System.Collections.Generic.IList<T>, ICollection<T>, System.Collections.Generic.IEnumerable<T>, System.Collections.IEnumerable
+		internal sealed partial class ItemBuffer<T> : ReadOnlyArrayList<T>, System.Collections.Generic.IList<T>, ICollection<T>, System.Collections.Generic.IEnumerable<T>, System.Collections.IEnumerable
 		{
 			private T[] items;
 
@@ -362,48 +362,9 @@ internal sealed partial class PriceLabelRenderer : System.Windows.Controls.Label
 			/// </summary>
 			private int count;
 
-			public T this[int index]
-			{
-				get
-				{
-					if ((uint)index >= (uint)count)
-						throw new ArgumentOutOfRangeException(nameof(index));
-					return items[index];
-				}
-				set { throw new NotSupportedException(); }
-			}
+			protected override T[] Items => items;
 
-			public int Count => count;
-
-			public bool IsReadOnly => true;
-
-			public int IndexOf(T item) => count == 0 ? -1 : Array.IndexOf(items, item, 0, count);
-
-			public bool Contains(T item) => IndexOf(item) >= 0;
-
-			public void CopyTo(T[] array, int arrayIndex)
-			{
-				if (count > 0)
-					Array.Copy(items, 0, array, arrayIndex, count);
-			}
-
-			public IEnumerator<T> GetEnumerator()
-			{
-				for (int i = 0; i < count; i++)
-					yield return items[i];
-			}
-
-			System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
-
-			void ICollection<T>.Add(T item) => throw new NotSupportedException();
-
-			void ICollection<T>.Clear() => throw new NotSupportedException();
-
-			bool ICollection<T>.Remove(T item) => throw new NotSupportedException();
-
-			void IList<T>.Insert(int index, T item) => throw new NotSupportedException();
-
-			void IList<T>.RemoveAt(int index) => throw new NotSupportedException();
+			public override int Count => count;
 		}
 
 		internal readonly partial struct GlyphKey : System.IEquatable<PriceLabelRenderer.GlyphRunCache.GlyphKey>
