@@ -178,8 +178,6 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries
             /// </summary>
             public void EnqueueProcessing(Action<bool> action)
             {
-                if (_isDisposed)
-                    return;
                 _instrumentQueues.GetOrAdd(_instrumentKey, key => new ConcurrentQueue<QueuedContinuation>()).Enqueue(new QueuedContinuation(this, action));
                 PendingCounter counter = _threadStates.GetOrAdd(_instrumentKey, key => new PendingCounter());
                 if (Interlocked.Increment(ref counter.Count) == 1)
@@ -189,7 +187,6 @@ namespace NinjaTrader.NinjaScript.SuperDomColumns.SuperDOMSeries
             public void Dispose()
             {
                 _isDisposed = true;
-                _isRunning = false;
             }
 
             private static void RunContinuations(object instrumentKey)

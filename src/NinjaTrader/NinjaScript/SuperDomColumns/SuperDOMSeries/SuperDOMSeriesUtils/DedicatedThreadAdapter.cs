@@ -89,7 +89,6 @@ public static partial class SuperDOMSeriesUtils
 
         public void Dispose()
         {
-            _isDisposed = true;
             _instrumentThread.Dispose();
         }
     }
