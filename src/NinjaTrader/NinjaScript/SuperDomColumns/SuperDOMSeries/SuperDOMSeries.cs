@@ -421,6 +421,7 @@ public static partial class SuperDOMSeriesUtils
 			_onBarsUpdateProcessed = onBarsUpdateProcessed;
 			_signal = new AutoResetEvent(false);
 			_actionQueue = new ConcurrentQueue<Action<bool>>();
+			_startStopLock = new object();
 			_marketDataBuffer = new RingBuffer<MarketDataEventArgs>(MarketDataCapacity);
 			_marketDepthBuffer = new RingBuffer<MarketDepthEventArgs>(MarketDepthCapacity);
 			_barsUpdateBuffer = new RingBuffer<BarsUpdateEventArgs>(BarsUpdateCapacity);
@@ -445,9 +446,13 @@ public static partial class SuperDOMSeriesUtils
 			_signal.Set();
 		}
 
+		/// <summary>
+		/// Waits for a drain under way, so no event given after Stop returns is handed on.
+		/// </summary>
 		public void Stop()
 		{
-			_stopRequested = true;
+			lock (_startStopLock)
+				_stopRequested = true;
 		}
 
 		public void EnqueueMarketData(MarketDataEventArgs e)
@@ -498,22 +503,28 @@ public static partial class SuperDOMSeriesUtils
 			while (_signal.WaitOne() && _disposedFlag == 0)
 			{
 				int actionCount = _actionQueue.Count;
-				if (!_stopRequested)
+				List<MarketDataEventArgs> marketData = null;
+				List<MarketDepthEventArgs> marketDepth = null;
+				List<BarsUpdateEventArgs> barsUpdates = null;
+				lock (_startStopLock)
 				{
-					Interlocked.Exchange(ref _pendingMarketData, 0);
-					List<MarketDataEventArgs> marketData = Take(_marketDataBuffer, ref _processedMarketData);
-					Interlocked.Exchange(ref _pendingMarketDepth, 0);
-					List<MarketDepthEventArgs> marketDepth = Take(_marketDepthBuffer, ref _processedMarketDepth);
-					Interlocked.Exchange(ref _pendingBarsUpdates, 0);
-					List<BarsUpdateEventArgs> barsUpdates = Take(_barsUpdateBuffer, ref _processedBarsUpdates);
-					if (marketData != null)
-						_onMarketDataProcessed?.Invoke(marketData);
-					if (marketDepth != null)
-						_onMarketDepthProcessed?.Invoke(marketDepth);
-					if (barsUpdates != null)
-						_onBarsUpdateProcessed?.Invoke(barsUpdates);
-					handedOn |= marketData != null || marketDepth != null || barsUpdates != null;
+					if (!_stopRequested)
+					{
+						Interlocked.Exchange(ref _pendingMarketData, 0);
+						marketData = Take(_marketDataBuffer, ref _processedMarketData);
+						Interlocked.Exchange(ref _pendingMarketDepth, 0);
+						marketDepth = Take(_marketDepthBuffer, ref _processedMarketDepth);
+						Interlocked.Exchange(ref _pendingBarsUpdates, 0);
+						barsUpdates = Take(_barsUpdateBuffer, ref _processedBarsUpdates);
+					}
 				}
+				if (marketData != null)
+					_onMarketDataProcessed?.Invoke(marketData);
+				if (marketDepth != null)
+					_onMarketDepthProcessed?.Invoke(marketDepth);
+				if (barsUpdates != null)
+					_onBarsUpdateProcessed?.Invoke(barsUpdates);
+				handedOn |= marketData != null || marketDepth != null || barsUpdates != null;
 				Action<bool> action;
 				for (; actionCount > 0 && _actionQueue.TryDequeue(out action); actionCount--)
 				{
