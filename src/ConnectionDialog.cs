@@ -39,5 +39,4 @@ internal partial class ConnectionDialog : System.Windows.Window, System.Windows.
 	private string text6;
 
 	private ActivationToken activationToken;
-
 }
